@@ -80,6 +80,13 @@ public class GameOver : MonoBehaviour {
 			ScoreNew.SetActive (true);
 		}
 
+        // The run's score counts as experience; LvlUp shows when the level rose.
+        if (FindObjectOfType<Level>().AddExperience(GetComponent<Score>().score))
+        {
+            LvlUp.SetActive(true);
+        }
+        Lvl.GetComponent<Text>().text = System.Convert.ToString(FindObjectOfType<Level>().level);
+
         // WaitForSeconds uses scaled time, so both waits must come before timeScale is set to
         // zero, or the coroutine would never resume.
         Time.timeScale = 0;
