@@ -49,7 +49,7 @@ public static class Scenes
         {
             var go = Obj(item + i, parent);
             go.transform.position = new Vector3(10 * i, 0, 0);
-            Add<Rotation>(go);
+            Add<Rotation>(go).enabled = false;
             return go;
         }).ToArray();
         selection.PosCam = Enumerable.Range(0, count).Select(i =>
@@ -63,7 +63,9 @@ public static class Scenes
 
     static void Menu()
     {
-        Add<Camera>(Obj("Main Camera"));
+        var camera = Obj("Main Camera");
+        Add<Camera>(camera);
+        Add<AudioSource>(camera);
         Add<FrameRate>(Obj("FrameRate"));
         var music = Obj("Music");
         Add<AudioSource>(music);

@@ -16,9 +16,9 @@ public class CoinsRotat : MonoBehaviour {
         {
             FindObjectOfType<GameOver>().coins++;
         }
-        // Any trigger consumes the coin, but only the car adds to the count. Sound plays only when
-        // the Sound pref is exactly on.
-        if (PlayerPrefs.GetString("Sound") == "on")
+        // Any trigger consumes the coin, but only the car adds to the count. Only "off" silences
+        // the sound, so a missing key plays it.
+        if (PlayerPrefs.GetString("Sound") != "off")
         {
           AudioSource.PlayClipAtPoint(PickUp, transform.position);
         }

@@ -54,9 +54,9 @@ public class GameOver : MonoBehaviour {
 	IEnumerator Show()
     {
         shot.MainCamera.enabled = true;
-        // The reward is 60% of the score plus the total airtime, truncated. For example, score 100
-        // with airtime 25.7 gives 85.
-        coins =(int)(GetComponent<Score>().score * 0.6 + Car.GetComponent<CarController>().AirTime);
+        // The reward is 60% of the score plus the total airtime, truncated, added to the coins picked
+        // up during the run. For example, score 100 with airtime 25.7 and 2 coins gives 87.
+        coins +=(int)(GetComponent<Score>().score * 0.6 + Car.GetComponent<CarController>().AirTime);
         FindObjectOfType<ScreenShot>().score = System.Convert.ToString(GetComponent<Score>().score);
         FindObjectOfType<ScreenShot>().coins = System.Convert.ToString(coins);
         Score.GetComponent<Text>().text = "Score: "+System.Convert.ToString(GetComponent<Score>().score);

@@ -63,9 +63,7 @@ public class Menu : MonoBehaviour {
             // Writing "off" back leaves the stored value unchanged; only the audio source and
             // button sprite are updated here.
             PlayerPrefs.SetString("Sound", "off");
-            // Disables whichever AudioSource is found first, which is not necessarily SoundSourse
-            // as used by Sound().
-            FindObjectOfType<AudioSource>().enabled = false;
+            SoundSourse.GetComponent<AudioSource>().enabled = false;
             SoundButton.GetComponent<Image>().sprite = SoundOff;
         }
 

@@ -18,8 +18,8 @@ public class Pet : MonoBehaviour {
         {
             other.transform.GetComponent<Petrol>()._petrol = 100;
         }
-        // Only "on" plays the sound, so a missing key stays silent here, unlike the menu.
-        if (PlayerPrefs.GetString("Sound") == "on")
+        // Only "off" silences the sound, so a missing key plays it, as in the menu.
+        if (PlayerPrefs.GetString("Sound") != "off")
         {
             AudioSource.PlayClipAtPoint(PickUp, transform.position);
         }

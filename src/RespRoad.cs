@@ -17,11 +17,11 @@ public class RespRoad : MonoBehaviour {
 			int index = Random.Range(0,Roads.Length);
 			// Reroll until the piece differs from the last one recorded on StartScene, so the same
 			// road never spawns twice in a row.
-			while(Roads[index].name == ss.name)
+			while(Roads[index].name == ss.NowPoad)
 			{
 				index = Random.Range(0,Roads.Length);
 			}
-			ss.name = Roads[index].name;
+			ss.NowPoad = Roads[index].name;
 			GameObject r = Instantiate (Roads[index], RoadResp.position, Quaternion.identity);
 			r.name = r.name.Replace("(Clone)",string.Empty);
 			ss.Road.Add(r);

@@ -95,8 +95,7 @@ public class ScreenShot : MonoBehaviour {
 		RenderTexture.active = null;
 
 
-		byte[] bytes = sc.EncodeToPNG();
-		// The bytes are PNG-encoded although the file ends in .jpeg and is shared as image/jpeg.
+		byte[] bytes = sc.EncodeToJPG();
 		string finalPath = mainPath + name + ".jpeg";
 		destination = finalPath;
 		File.WriteAllBytes(finalPath, bytes);

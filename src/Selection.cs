@@ -25,13 +25,21 @@ public class Selection : MonoBehaviour {
         Cars[k].GetComponent<Rotation>().enabled = true;
         if(k == 0)
         {
-            // Stops only the previous neighbour, which covers stepping forward; stepping backward
-            // leaves the car at k + 1 spinning.
+            // Stops both neighbours, wrapping at the ends, so only the car at k spins after a step
+            // either way.
             Cars[Cars.Length - 1].GetComponent<Rotation>().enabled = false;
         }
         else
         {
             Cars[k - 1].GetComponent<Rotation>().enabled = false;
+        }
+        if(k == Cars.Length - 1)
+        {
+            Cars[0].GetComponent<Rotation>().enabled = false;
+        }
+        else
+        {
+            Cars[k + 1].GetComponent<Rotation>().enabled = false;
         }
 	}
 

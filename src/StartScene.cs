@@ -10,7 +10,7 @@ public class StartScene : MonoBehaviour {
 	void Awake () {
 		int index = Random.Range(0,Roads.Length);
 		   GameObject r = Instantiate (Roads[index], gameObject.transform.position, Quaternion.identity);
-		   // Stores the prefab name; RespRoad compares against ss.name, not NowPoad.
+		   // Stores the prefab name; RespRoad compares the next piece against it.
 		   NowPoad = Roads[index].name;
 		   r.name = r.name.Replace("(Clone)",string.Empty);
 		   Road.Add(r);

@@ -54,7 +54,6 @@ namespace UnityEngine
                     pixels, ((destY + row) * width + destX) * 3, (int)source.width * 3);
         }
 
-        public byte[] EncodeToPNG() => Encode((w, s) => w.WritePng(pixels, width, height, ColorComponents.RedGreenBlue, s));
         public byte[] EncodeToJPG(int quality = 75) => Encode((w, s) => w.WriteJpg(pixels, width, height, ColorComponents.RedGreenBlue, s, quality));
 
         static byte[] Encode(Action<ImageWriter, Stream> write)
