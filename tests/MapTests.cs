@@ -44,6 +44,7 @@ public class MapTests : Game
     public void DrivingWithTheBrakeLayoutSteersBrakesAndCapsSpeed()
     {
         Drive(prefs: ("Controller", 1));
+        Assert.False(Active("Instructions"));
         Run("down ButtonLeft2", "frames 5");
         Assert.All(Car.WColForward, w => Assert.True(w.steerAngle < 0));
         Assert.InRange(Car.transform.eulerAngles.z, 300, 359.9f);
@@ -264,9 +265,9 @@ public class MapTests : Game
     {
         Drive();
         Assert.True(Active("LeftAndRight"));
-        Run("frames 100");
+        Run("frames 105");
         Assert.True(Active("BrakeHint") && !Active("LeftAndRight"));
-        Run("down ButtonLeft", "down ButtonRight", "frames 51");
+        Run("down ButtonLeft", "down ButtonRight", "frames 55");
         Assert.False(Active("Instructions"));
         Run("tap GameOver.Restart", "frames 1");
         Assert.False(Active("Instructions"));

@@ -192,6 +192,11 @@ public class MenuTests : Game
         Run("tap Menu.Controller 1");
         Assert.True(Menu.Controller1.activeSelf && !Menu.Controller2.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("Controller"));
+        Run("tap Menu.ClickStart", "tap Menu.ClickSelect", "tap Menu.ClickSelect", "frames 105");
+        Assert.True(Obj("LeftHint").GetComponent<Image>().color.a < 1);
+        Run("tap Option.Controller 0", "frames 1");
+        Assert.Equal(1, PlayerPrefs.GetInt("Controller"));
+        Assert.True(Active("Controller2") && !Active("Controller1"));
     }
 
     [Fact]

@@ -7,7 +7,7 @@ using StbImageWriteSharp;
 
 namespace UnityEngine
 {
-    public enum RenderingPath { UsePlayerSettings = -1, VertexLit = 0, Forward = 1 }
+    public enum RenderingPath { UsePlayerSettings = -1, VertexLit = 0 }
     public enum TextureFormat { RGB24 = 3 }
 
     public class Camera : Behaviour
