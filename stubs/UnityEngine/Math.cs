@@ -12,7 +12,6 @@ namespace UnityEngine
         internal Vector3(N.Vector3 v) : this(v.X, v.Y, v.Z) { }
         internal N.Vector3 nv => new N.Vector3(x, y, z);
 
-        public static Vector3 zero => default;
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public static Vector3 right => new Vector3(1, 0, 0);
@@ -23,7 +22,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.nv - b.nv);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.nv);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.nv * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.nv / d);
 
         public static float Distance(Vector3 a, Vector3 b) => N.Vector3.Distance(a.nv, b.nv);

@@ -2,25 +2,15 @@
 // isn't kinematic moves by its velocity each fixed step; the ground is flat at y = 0.
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Impulse = 1 }
 
     public class Rigidbody : Component
     {
         public Vector3 centerOfMass, velocity;
         public bool isKinematic;
-        public float mass = 1;
 
-        public void AddForce(float x, float y, float z, ForceMode mode)
-        {
-            var force = new Vector3(x, y, z);
-            velocity += mode switch
-            {
-                ForceMode.Impulse => force / mass,
-                ForceMode.VelocityChange => force,
-                ForceMode.Force => force / mass * Time.fixedDeltaTime,
-                _ => force * Time.fixedDeltaTime,
-            };
-        }
+        /// <summary>An impulse on a body of mass 1 adds to its velocity.</summary>
+        public void AddForce(float x, float y, float z, ForceMode mode) => velocity += new Vector3(x, y, z);
     }
 
     public class Collider : Component

@@ -30,8 +30,7 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData
     {
-        public bool used;
-        public void Use() => used = true;
+        public void Use() { }
     }
 
     public class PointerEventData : BaseEventData { }
