@@ -67,9 +67,8 @@ public class ScreenShot : MonoBehaviour {
 			ShareButton.SetActive(true);
 			GetComponent<Camera>().enabled = true;
 			i+=1;
-			// cName is appended to, not replaced, so each capture's name grows, e.g.
-			// "Screen_1Screen_2".
-			cName += "Screen_"+ i;
+			// Each capture gets its own name, e.g. "Screen_2".
+			cName = "Screen_"+ i;
 			StartCoroutine(SaveScreen(cName));
 			isScreen = false;
 		}
@@ -96,10 +95,12 @@ public class ScreenShot : MonoBehaviour {
 
 
 		byte[] bytes = sc.EncodeToJPG();
+		Destroy(sc);
 		string finalPath = mainPath + name + ".jpeg";
 		destination = finalPath;
 		File.WriteAllBytes(finalPath, bytes);
-		// The preview shows the render texture itself, not the saved file.
+		// The preview shows the render texture itself, not the saved file; the previous capture's is released.
+		if (ScreenS.texture is RenderTexture) Destroy(ScreenS.texture);
 		ScreenS.texture = rt;
 		yield return new WaitForSeconds(0.1f);
 		Debug.Log("saving screen");
