@@ -57,7 +57,7 @@ public class CarController : MonoBehaviour
     /// <summary>
     /// Ground distance above which the car counts as airborne. Big cars use 1 instead of 2.
     /// </summary>
-    float L = 2;
+    float flyHeight = 2;
 
 
     void Awake()
@@ -65,7 +65,7 @@ public class CarController : MonoBehaviour
         speed2 = speed;
         if (BigCar)
         {
-            L = 1;
+            flyHeight = 1;
         }
         Airtime = GameObject.Find("Airtime");
         Airtime.transform.parent.gameObject.SetActive(false);
@@ -104,13 +104,13 @@ public class CarController : MonoBehaviour
 	    triggerR.triggers.Add (new EventTrigger.Entry { callback = OnClickUpR, eventID = EventTriggerType.PointerUp });
         triggerR2.triggers.Add(new EventTrigger.Entry { callback = OnClickUpR, eventID = EventTriggerType.PointerUp });
 
-        EventTrigger.TriggerEvent Brake1 = new EventTrigger.TriggerEvent();
-        Brake1.AddListener((data) => { ((PointerEventData)data).Use(); breaking = true; });
-        trigger.triggers.Add(new EventTrigger.Entry { callback = Brake1, eventID = EventTriggerType.PointerDown });
+        EventTrigger.TriggerEvent OnClickBrake = new EventTrigger.TriggerEvent();
+        OnClickBrake.AddListener((data) => { ((PointerEventData)data).Use(); breaking = true; });
+        trigger.triggers.Add(new EventTrigger.Entry { callback = OnClickBrake, eventID = EventTriggerType.PointerDown });
 
-        EventTrigger.TriggerEvent Brake2 = new EventTrigger.TriggerEvent();
-        Brake2.AddListener((data) => { ((PointerEventData)data).Use(); breaking = false; });
-        trigger.triggers.Add(new EventTrigger.Entry { callback = Brake2, eventID = EventTriggerType.PointerUp });
+        EventTrigger.TriggerEvent OnClickUpBrake = new EventTrigger.TriggerEvent();
+        OnClickUpBrake.AddListener((data) => { ((PointerEventData)data).Use(); breaking = false; });
+        trigger.triggers.Add(new EventTrigger.Entry { callback = OnClickUpBrake, eventID = EventTriggerType.PointerUp });
 
 
 
@@ -206,7 +206,7 @@ public class CarController : MonoBehaviour
         RaycastHit hit;
 		// If the downward ray hits nothing, the airborne state is left as it was.
 		if (Physics.Raycast (ray, out hit)) {
-            if (Vector3.Distance(hit.point, transform.position) > L)
+            if (Vector3.Distance(hit.point, transform.position) > flyHeight)
             {
                 CarFly = true;
                 // Both counters grow ten units per second of flight. airtimenow resets on landing,
