@@ -2,13 +2,13 @@ using UnityEngine;
 using UnityEngine.UI;
 public class Text_Change : MonoBehaviour {
     Text text;
-    float x;
+    float megapixels;
 	void Start ()
     {
         text = GetComponent<Text>();
         // Scales the font by screen area in megapixels, e.g. 1920x1080 gives about 2.07 times the
         // design size.
-        x = Screen.width * Screen.height / 1000000f;
-        text.fontSize = (int)(x * text.fontSize);
+        megapixels = Screen.width * Screen.height / 1000000f;
+        text.fontSize = (int)(megapixels * text.fontSize);
 	}
 }
