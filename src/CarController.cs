@@ -85,31 +85,31 @@ public class CarController : MonoBehaviour
 
 	    // Both button layouts share the same handlers, so either one sets the same flags.
 	    EventTrigger.TriggerEvent OnClickL = new EventTrigger.TriggerEvent();
-	    OnClickL.AddListener((data) => { ((PointerEventData)data).Use(); ButtonLeft = true; });
+	    OnClickL.AddListener((data) => { data.Use(); ButtonLeft = true; });
 	    triggerL.triggers.Add (new EventTrigger.Entry { callback = OnClickL, eventID = EventTriggerType.PointerDown });
         triggerL2.triggers.Add(new EventTrigger.Entry { callback = OnClickL, eventID = EventTriggerType.PointerDown });
 
         EventTrigger.TriggerEvent OnClickUpL = new EventTrigger.TriggerEvent();
-	    OnClickUpL.AddListener((data) => { ((PointerEventData)data).Use(); ButtonLeft = false;});
+	    OnClickUpL.AddListener((data) => { data.Use(); ButtonLeft = false;});
 	    triggerL.triggers.Add (new EventTrigger.Entry { callback = OnClickUpL, eventID = EventTriggerType.PointerUp });
         triggerL2.triggers.Add(new EventTrigger.Entry { callback = OnClickUpL, eventID = EventTriggerType.PointerUp });
 
         EventTrigger.TriggerEvent OnClickR = new EventTrigger.TriggerEvent();
-	    OnClickR.AddListener((data) => { ((PointerEventData)data).Use(); ButtonRight = true; });
+	    OnClickR.AddListener((data) => { data.Use(); ButtonRight = true; });
 	    triggerR.triggers.Add (new EventTrigger.Entry { callback = OnClickR, eventID = EventTriggerType.PointerDown });
 	    triggerR2.triggers.Add(new EventTrigger.Entry { callback = OnClickR, eventID = EventTriggerType.PointerDown });
 
         EventTrigger.TriggerEvent OnClickUpR = new EventTrigger.TriggerEvent();
-	    OnClickUpR.AddListener((data) => { ((PointerEventData)data).Use(); ButtonRight = false;});
+	    OnClickUpR.AddListener((data) => { data.Use(); ButtonRight = false;});
 	    triggerR.triggers.Add (new EventTrigger.Entry { callback = OnClickUpR, eventID = EventTriggerType.PointerUp });
         triggerR2.triggers.Add(new EventTrigger.Entry { callback = OnClickUpR, eventID = EventTriggerType.PointerUp });
 
         EventTrigger.TriggerEvent OnClickBrake = new EventTrigger.TriggerEvent();
-        OnClickBrake.AddListener((data) => { ((PointerEventData)data).Use(); breaking = true; });
+        OnClickBrake.AddListener((data) => { data.Use(); breaking = true; });
         trigger.triggers.Add(new EventTrigger.Entry { callback = OnClickBrake, eventID = EventTriggerType.PointerDown });
 
         EventTrigger.TriggerEvent OnClickUpBrake = new EventTrigger.TriggerEvent();
-        OnClickUpBrake.AddListener((data) => { ((PointerEventData)data).Use(); breaking = false; });
+        OnClickUpBrake.AddListener((data) => { data.Use(); breaking = false; });
         trigger.triggers.Add(new EventTrigger.Entry { callback = OnClickUpBrake, eventID = EventTriggerType.PointerUp });
 
 

@@ -17,8 +17,7 @@ public class Petrol : MonoBehaviour {
 	
 	void Update () {
         // Truncates for display, so 0.9 shows as 0.
-        int int_petrol = (int)_petrol;
-        petrol.text = System.Convert.ToString(int_petrol);
+        petrol.text = System.Convert.ToString((int)_petrol);
         _petrol -= Time.deltaTime * 3;
         PetrolFon.fillAmount = _petrol / 100;
        // _isdead ensures DestResp runs once even though fuel keeps going below zero.
